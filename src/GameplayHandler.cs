@@ -996,7 +996,7 @@ public class GameplayHandler : MonoBehaviour
                 c.isRandomCustomer = true;
                 c.gameplayHandler = this;
                 c.gameObject.SetActive(true);
-                c.customerOrder.UpdateCustomerOrder(GenerateOrder());
+                c.customerOrder.UpdateOrder(GenerateOrder());
                 break;
             }
         }
