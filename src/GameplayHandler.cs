@@ -897,6 +897,7 @@ public class GameplayHandler : MonoBehaviour
     /// </summary>
     void StartGame()
     {
+        CustomersServed = 0;
         totalEarned = 0;
         totalTips = 0;
         currentTime = 0;

@@ -154,8 +154,11 @@ public class OrderPlate : MonoBehaviour {
 	{
 		mainItem.gameObject.SetActive(false);
 		myOrder.mainitem=index;
-		mainItem.gameObject.SetActive(true);
-		mainItem.sprite=SpriteManager.getInstance.LoadSpriteAtIndex(TYPE.MAINITEMS,index);
+		if(index!=-1)
+		{
+			mainItem.gameObject.SetActive(true);
+			mainItem.sprite=SpriteManager.getInstance.LoadSpriteAtIndex(TYPE.MAINITEMS,index);
+		}
 	}
 	/// <summary>
 	/// Hide first and show again only for a real index, so passing -1 clears the slot.

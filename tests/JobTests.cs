@@ -87,6 +87,11 @@ public class JobTests
 		Assert.Equal(new[] { -1, -1, -1, -1, -1 }, new[] { plate.mainitem, plate.drinks, plate.deserts, plate.sauce, plate.fries });
 		Assert.False(scene.gameplay.orderPlate.mainItem.gameObject.activeSelf);
 		Assert.False(scene.gameplay.orderPlate.drink.gameObject.activeSelf);
+		// -1 clears the main slot as it does the others.
+		scene.Command("main 0");
+		scene.gameplay.orderPlate.UpdateMainItem(-1);
+		Assert.Equal(-1, plate.mainitem);
+		Assert.False(scene.gameplay.orderPlate.mainItem.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -132,6 +137,10 @@ public class JobTests
 		Assert.False(customer.gameObject.activeSelf);
 		// The next customer to reach a slot brings the plate back.
 		Assert.True(scene.gameplay.orderPlate.gameObject.activeSelf);
+		// A gameplay screen enabled again starts a new day's count.
+		scene.gameplay.gameObject.SetActive(false);
+		scene.gameplay.gameObject.SetActive(true);
+		Assert.Equal(0, scene.gameplay.CustomersServed);
 	}
 
 	[Fact]
