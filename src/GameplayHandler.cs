@@ -1256,8 +1256,7 @@ public class GameplayHandler : MonoBehaviour
         }
 
         // Only fries index 0 has a price, matching the orders, which only ever request fries 0.
-        int friesCharge = ordertobeCharged.fries;
-        switch (friesCharge)
+        switch (ordertobeCharged.fries)
         {
             case 0:
                 charge += 5;
