@@ -51,7 +51,6 @@ public class SpriteManager : MonoBehaviour
 		{	
 			if(loaditem.itemType == itemtype)
 			{
-				send = new Sprite[loaditem.allItems.Length];
 				send = loaditem.allItems;
 				break;
 			}
@@ -72,12 +71,10 @@ public class SpriteManager : MonoBehaviour
 			{
 				if(loaditem.allThumbs.Length > 0)
 				{
-					send = new Sprite[loaditem.allThumbs.Length];
 					send = loaditem.allThumbs;
 				}
 				else
 				{
-					send = new Sprite[loaditem.allItems.Length];
 					send = loaditem.allItems;
 				}
 				break;
