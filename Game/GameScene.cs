@@ -54,7 +54,7 @@ public class GameScene
 		gameplay.startPoint = Point("start", gamePlay, -12);
 		gameplay.exitPoint = Point("exit", gamePlay, 12);
 		gameplay.freeSlots = new Slot[3];
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < gameplay.freeSlots.Length; i++)
 		{
 			gameplay.freeSlots[i] = Point("slot " + (i + 1), gamePlay, -4 + 4 * i).gameObject.AddComponent<Slot>();
 			gameplay.freeSlots[i].slotIndex = i;
@@ -72,7 +72,7 @@ public class GameScene
 		gameplay.orderPlate.gameObject.AddComponent<Animator>();
 		gameplay.orderPlate.gameObject.AddComponent<Image>().sprite = new Sprite { name = "PLATE" };
 		GameObject[] plusCoins = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < plusCoins.Length; i++)
 		{
 			plusCoins[i] = Make("+coins slot " + (i + 1), gamePlay);
 			plusCoins[i].AddComponent<PlusCoins>().coinsTxt = plusCoins[i].AddComponent<Text>();
